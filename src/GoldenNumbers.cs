@@ -125,7 +125,7 @@ public class GoldenNumbers : MonoBehaviour {
 		}
 		
 		PlayerPrefs.SetFloat("tempGoldFloat",tempGoldFloat); 
-		PlayerPrefs.SetInt("stagePrograess",StagePrograess);
+		PlayerPrefs.SetInt("StagePrograess",StagePrograess);
 		
 		
 		for(int i=0; i<=17; i++){
