@@ -54,8 +54,9 @@ public static class Program {
 			tab.AddComponent<BoxCollider2D>();
 			tab.AddComponent<TabTap>().Index = i;
 		}
-		Panel("UpgradesDetails_popup", UIpositions.Element.UpgradesDetails).AddComponent<DetailedUpgradeScript>();
-		GameObject levelUp = Rendered("LevelUpButton", GameObject.Find("UpgradesDetails_popup"));
+		GameObject details = Panel("UpgradesDetails_popup", UIpositions.Element.UpgradesDetails);
+		details.AddComponent<DetailedUpgradeScript>();
+		GameObject levelUp = Rendered("LevelUpButton", details);
 		levelUp.AddComponent<BoxCollider2D>();
 		levelUp.AddComponent<LevelUpButton>();
 
