@@ -168,10 +168,10 @@ public class GoldenNumbers : MonoBehaviour {
 		}
 
 		
-		// Adds one sixtieth of the income each frame, which assumes about 60 frames per second.
+		// Adds the income for the time the last frame took, at any frame rate.
 		// This uses last frame's GoldPerSecond because it is recalculated further down. For
-		// example, 120 per second adds 2 per frame.
-		tempGoldFloat = tempGoldFloat + (GoldPerSecond/60.0f); 
+		// example, 120 per second adds 2 per frame at 60 frames per second.
+		tempGoldFloat = tempGoldFloat + (GoldPerSecond*Time.deltaTime); 
 
 		
 		// Capped at 9999999 so the value fits the seven-digit counter.

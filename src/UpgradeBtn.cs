@@ -14,11 +14,12 @@ public class UpgradeBtn : MonoBehaviour {
     GameObject details_list;
     public bool startOfGame = true;
 	void Start () {
-        // Input stays locked only while StagePrograess equals 667; any other value unlocks the
-        // button from the first frame.
+        // Input stays locked only while StagePrograess equals 667; any other value, as after a
+        // restart, unlocks the button from the first frame and fades it in.
         if (GameObject.Find("CurrentStats").GetComponent<GoldenNumbers>().StagePrograess != 667)
         {
             startOfGame = false;
+            Show();
         }
         State = "Regular";
         upgr_list = GameObject.Find("UpgradesList_popup").gameObject;

@@ -37,16 +37,21 @@ public class GameTests {
 		PlayerPrefs.Save();
 		Assert.StartsWith("gold [     30] per second [      8] stage 668 levels 1 0 3 0", Program.Load());
 		Assert.Equal(gold, Stats.tempGoldFloat);
+		Run("frames 90");
+		Assert.Equal(1, Alpha("UpgradeButton"));
 	}
 
 	[Fact]
-	public void Income_adds_a_sixtieth_of_the_gold_per_second_each_frame_up_to_9999999() {
+	public void Income_adds_the_gold_per_second_over_each_frames_time_up_to_9999999() {
 		Stats.ArrayOfUpgrades[1] = 3;
 		Stats.ArrayOfUpgrades[4] = 2;
 		Run("frames 1");
 		float gold = Stats.tempGoldFloat;
 		Assert.Contains("per second [     20]", Run("frames 60"));
 		Assert.Equal(gold + 20, Stats.tempGoldFloat, 2);
+		Time.deltaTime = 1 / 30f;
+		Run("frames 30");
+		Assert.Equal(gold + 40, Stats.tempGoldFloat, 2);
 		Stats.tempGoldFloat = 9999990;
 		Stats.ArrayOfUpgrades[10] = 2;
 		Assert.StartsWith("gold [9999999]", Run("frames 60"));
