@@ -181,21 +181,21 @@ public class GoldenNumbers : MonoBehaviour {
 		TotalGold = Mathf.FloorToInt(tempGoldFloat);
 		
 		
-		int temp1 = TotalGold; // Total Gold
+		int RestOfGold = TotalGold;
 		
-		int[] PlayerPrefold = new int[7];
+		int[] DigitIndexes = new int[7];
 		Sprite[] DigitSprites = new Sprite[]{Num0,Num1,Num2,Num3,Num4,Num5,Num6,Num7,Num8,Num9,NumNull};
 		// Splits the number into digits from the highest place down. Index 10 selects NumNull,
 		// which blanks leading zeros. The ones digit is never blanked, so zero gold shows "0". For
 		// example, 4050 gives blank, blank, blank, 4, 0, 5, 0.
-		for (int Counter1= 6; Counter1 >=0; Counter1--) {
-			PlayerPrefold[Counter1] = temp1 / Mathf.FloorToInt(Mathf.Pow (10.0f, Counter1));
-			temp1 -= PlayerPrefold[Counter1] * Mathf.FloorToInt(Mathf.Pow (10.0f, Counter1));
-			if (PlayerPrefold[Counter1]==0 && Counter1 !=0) {
-				PlayerPrefold[Counter1] = 10; 
-				for (int Counter2 = Counter1+1; Counter2 <=6; Counter2++) {
-					if (PlayerPrefold[Counter2] !=0 && PlayerPrefold[Counter2] != 10 ) {
-						PlayerPrefold[Counter1] = 0;
+		for (int Place= 6; Place >=0; Place--) {
+			DigitIndexes[Place] = RestOfGold / Mathf.FloorToInt(Mathf.Pow (10.0f, Place));
+			RestOfGold -= DigitIndexes[Place] * Mathf.FloorToInt(Mathf.Pow (10.0f, Place));
+			if (DigitIndexes[Place]==0 && Place !=0) {
+				DigitIndexes[Place] = 10; 
+				for (int HigherPlace = Place+1; HigherPlace <=6; HigherPlace++) {
+					if (DigitIndexes[HigherPlace] !=0 && DigitIndexes[HigherPlace] != 10 ) {
+						DigitIndexes[Place] = 0;
 					}
 				}
 				
@@ -205,13 +205,13 @@ public class GoldenNumbers : MonoBehaviour {
 			
 		}
 	
-		Digit0.GetComponent<SpriteRenderer>().sprite = DigitSprites[PlayerPrefold[0]];
-		Digit1.GetComponent<SpriteRenderer>().sprite = DigitSprites[PlayerPrefold[1]];
-		Digit2.GetComponent<SpriteRenderer>().sprite = DigitSprites[PlayerPrefold[2]];
-		Digit3.GetComponent<SpriteRenderer>().sprite = DigitSprites[PlayerPrefold[3]];
-		Digit4.GetComponent<SpriteRenderer>().sprite = DigitSprites[PlayerPrefold[4]];
-		Digit5.GetComponent<SpriteRenderer>().sprite = DigitSprites[PlayerPrefold[5]];
-		Digit6.GetComponent<SpriteRenderer>().sprite = DigitSprites[PlayerPrefold[6]];
+		Digit0.GetComponent<SpriteRenderer>().sprite = DigitSprites[DigitIndexes[0]];
+		Digit1.GetComponent<SpriteRenderer>().sprite = DigitSprites[DigitIndexes[1]];
+		Digit2.GetComponent<SpriteRenderer>().sprite = DigitSprites[DigitIndexes[2]];
+		Digit3.GetComponent<SpriteRenderer>().sprite = DigitSprites[DigitIndexes[3]];
+		Digit4.GetComponent<SpriteRenderer>().sprite = DigitSprites[DigitIndexes[4]];
+		Digit5.GetComponent<SpriteRenderer>().sprite = DigitSprites[DigitIndexes[5]];
+		Digit6.GetComponent<SpriteRenderer>().sprite = DigitSprites[DigitIndexes[6]];
 		GoldPerSecond = 0;
 
 
@@ -225,19 +225,19 @@ public class GoldenNumbers : MonoBehaviour {
 		}
 
 
-		int temp2 = GoldPerSecond;
+		int RestOfGoldPerSecond = GoldPerSecond;
 		
-		int[] DigPlayerPrefold = new int[7];
+		int[] DigDigitIndexes = new int[7];
 		Sprite[] DigDigitSprites = new Sprite[]{DigNum0,DigNum1,DigNum2,DigNum3,DigNum4,DigNum5,DigNum6,DigNum7,DigNum8,DigNum9,NumNull};
-		for (int Counter1= 6; Counter1 >=0; Counter1--) {
-			DigPlayerPrefold[Counter1] = temp2 / Mathf.FloorToInt(Mathf.Pow (10.0f, Counter1));
-			temp2 -= DigPlayerPrefold[Counter1] * Mathf.FloorToInt(Mathf.Pow (10.0f, Counter1));
+		for (int Place= 6; Place >=0; Place--) {
+			DigDigitIndexes[Place] = RestOfGoldPerSecond / Mathf.FloorToInt(Mathf.Pow (10.0f, Place));
+			RestOfGoldPerSecond -= DigDigitIndexes[Place] * Mathf.FloorToInt(Mathf.Pow (10.0f, Place));
 			// This check also covers the ones digit, so zero income shows an all-blank counter.
-			if (DigPlayerPrefold[Counter1]==0) {
-				DigPlayerPrefold[Counter1] = 10; 
-				for (int Counter2 = Counter1+1; Counter2 <=6; Counter2++) {
-					if (DigPlayerPrefold[Counter2] !=0 && DigPlayerPrefold[Counter2] != 10 ) {
-						DigPlayerPrefold[Counter1] = 0;
+			if (DigDigitIndexes[Place]==0) {
+				DigDigitIndexes[Place] = 10; 
+				for (int HigherPlace = Place+1; HigherPlace <=6; HigherPlace++) {
+					if (DigDigitIndexes[HigherPlace] !=0 && DigDigitIndexes[HigherPlace] != 10 ) {
+						DigDigitIndexes[Place] = 0;
 					}
 				}
 				
@@ -247,13 +247,13 @@ public class GoldenNumbers : MonoBehaviour {
 			
 		}
 		
-		DigDigit0.GetComponent<SpriteRenderer>().sprite = DigDigitSprites[DigPlayerPrefold[0]];
-		DigDigit1.GetComponent<SpriteRenderer>().sprite = DigDigitSprites[DigPlayerPrefold[1]];
-		DigDigit2.GetComponent<SpriteRenderer>().sprite = DigDigitSprites[DigPlayerPrefold[2]];
-		DigDigit3.GetComponent<SpriteRenderer>().sprite = DigDigitSprites[DigPlayerPrefold[3]];
-		DigDigit4.GetComponent<SpriteRenderer>().sprite = DigDigitSprites[DigPlayerPrefold[4]];
-		DigDigit5.GetComponent<SpriteRenderer>().sprite = DigDigitSprites[DigPlayerPrefold[5]];
-		DigDigit6.GetComponent<SpriteRenderer>().sprite = DigDigitSprites[DigPlayerPrefold[6]];
+		DigDigit0.GetComponent<SpriteRenderer>().sprite = DigDigitSprites[DigDigitIndexes[0]];
+		DigDigit1.GetComponent<SpriteRenderer>().sprite = DigDigitSprites[DigDigitIndexes[1]];
+		DigDigit2.GetComponent<SpriteRenderer>().sprite = DigDigitSprites[DigDigitIndexes[2]];
+		DigDigit3.GetComponent<SpriteRenderer>().sprite = DigDigitSprites[DigDigitIndexes[3]];
+		DigDigit4.GetComponent<SpriteRenderer>().sprite = DigDigitSprites[DigDigitIndexes[4]];
+		DigDigit5.GetComponent<SpriteRenderer>().sprite = DigDigitSprites[DigDigitIndexes[5]];
+		DigDigit6.GetComponent<SpriteRenderer>().sprite = DigDigitSprites[DigDigitIndexes[6]];
 		
 	}
 
