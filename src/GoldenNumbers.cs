@@ -258,21 +258,21 @@ public class GoldenNumbers : MonoBehaviour {
 	}
 
 	public void DigSome(){
-		Vector3 temp;
-		int temp1;
+		Vector3 SpawnPosition;
+		int Reward;
 		GameObject NumberClone;
-		temp = new Vector3(Camera.main.ScreenToWorldPoint(Input.mousePosition).x+Random.Range(-0.1f,0.1f),Camera.main.ScreenToWorldPoint(Input.mousePosition).y+Random.Range(-0.1f,0.1f),transform.position.z-2);
+		SpawnPosition = new Vector3(Camera.main.ScreenToWorldPoint(Input.mousePosition).x+Random.Range(-0.1f,0.1f),Camera.main.ScreenToWorldPoint(Input.mousePosition).y+Random.Range(-0.1f,0.1f),transform.position.z-2);
 		// The tap reward scales with current income, plus a bonus of 1 or 2.
-		temp1 = Mathf.FloorToInt(Random.Range(GoldPerSecond/3f,GoldPerSecond/6f)) + Random.Range(1,3);
-		tempGoldFloat = tempGoldFloat + temp1;
+		Reward = Mathf.FloorToInt(Random.Range(GoldPerSecond/3f,GoldPerSecond/6f)) + Random.Range(1,3);
+		tempGoldFloat = tempGoldFloat + Reward;
 		if(tempGoldFloat>=9999999){
 			tempGoldFloat=9999999;
 		}
 
 		// The floating number spawns near the cursor, 2 units in front of the field on z.
-		NumberClone = (GameObject) Instantiate(NumFieldTapped,temp,transform.rotation);
+		NumberClone = (GameObject) Instantiate(NumFieldTapped,SpawnPosition,transform.rotation);
 
-		NumberClone.GetComponent<NumField>().ShowNumber(temp1);
+		NumberClone.GetComponent<NumField>().ShowNumber(Reward);
 
 		NumberClone.GetComponent<Rigidbody2D>().velocity = new Vector3(Random.Range(-0.3f,0.3f),Random.Range(0.6f,0.3f),0);
 		 
