@@ -34,6 +34,6 @@ public class WhiteSplash : MonoBehaviour {
         GameObject.Find("FinalWords2").gameObject.GetComponent<SpriteRenderer>().enabled = true;
 
         // After a 1 s hold, fades out over 5 s while tinting toward pink.
-        gameObject.GetComponent<SpriteRenderer>().material.DOColor(new Color(1, 0.5f, 0.5f, 0), 5f).SetDelay(1f); ;
+        gameObject.GetComponent<SpriteRenderer>().material.DOColor(new Color(1, 0.5f, 0.5f, 0), 5f).SetDelay(1f);
     }
 }
